@@ -1,0 +1,438 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using GardeTix.Certificate;
+
+internal unsafe partial class Module1
+{
+	[FixedAddressValueType]
+	internal static bool uy;
+	[FixedAddressValueType]
+	internal static bool vf;
+	[FixedAddressValueType]
+	internal static bool vc;
+	[FixedAddressValueType]
+	internal static bool uw;
+	[FixedAddressValueType]
+	internal static int uz;
+	[FixedAddressValueType]
+	internal static void* vp;
+	[FixedAddressValueType]
+	internal static void* vt;
+	[FixedAddressValueType]
+	internal static uint vq;
+	[FixedAddressValueType]
+	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
+	[FixedAddressValueType]
+	internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+
+	static Module1()
+	{
+		d.LanguageSupport languageSupport;
+		ConstructLanguageSupport(&languageSupport);
+		try
+		{
+			InitializeLanguageSupport(&languageSupport);
+		}
+		finally
+		{
+			DestroyLanguageSupport(&languageSupport);
+		}
+	}
+
+	internal static long xc(CertificateCallback* a)
+	{
+		return DateTime.Now.Ticks;
+	}
+
+	internal static CertificateCallback* wm(CertificateCallback* a)
+	{
+		*(int*)a = 0;
+		return a;
+	}
+
+	internal static void xv(std.bj* a)
+	{
+		int num = *(int*)a;
+		if (num != 0 && Interlocked.Decrement(ref *(int*)num) == 0)
+		{
+			delete((void*)num, (uint)(*(int*)((byte*)num + 4) + 9));
+		}
+	}
+
+	internal static std.ai* zu(std.ai* a, char* _Ptr, uint _Count)
+	{
+		uint num = (uint)(*(int*)((byte*)a + 20));
+		if (_Count > num)
+		{
+			uint num2 = _Count | 7u;
+			char* ptr = AllocateElements((std.cd*)a, num2 + 1);
+			memmove(ptr, _Ptr, _Count * 2);
+			if (8u <= num)
+			{
+				Deallocate((void*)(*(int*)a), (num + 1) * 2);
+			}
+			*(int*)a = (int)ptr;
+			*(int*)((byte*)a + 20) = (int)num2;
+		}
+		else
+		{
+			memmove(StringData(a), _Ptr, _Count * 2);
+		}
+		*(int*)((byte*)a + 16) = (int)_Count;
+		*(StringData(a) + _Count) = '\0';
+		return a;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ahv(h.PredicateWrapper* a, gardetix.iink.String* b)
+	{
+		IntPtr intPtr = new IntPtr(*(int*)a);
+		GCHandle gCHandle = (GCHandle)intPtr;
+		sbyte* p = (sbyte*)(*(int*)b);
+		string obj = new string(p + 8, 0, *(int*)(p + 4), Encoding.UTF8);
+		return ((Predicate<string>)gCHandle.Target)(obj);
+	}
+
+	internal static void* amc(h.PredicateWrapper* a)
+	{
+		return a;
+	}
+
+	internal static void abh(uint a)
+	{
+		if (Interlocked.Decrement(ref *(int*)(a + 4)) == 0 && Interlocked.Decrement(ref *(int*)(a + 8)) == 0)
+		{
+			delete((void*)a, 12u);
+		}
+	}
+
+	internal static void Deallocate(void* _Ptr, uint _Bytes)
+	{
+		if (_Bytes >= 4096)
+		{
+			_Ptr = (void*)(*(int*)((byte*)_Ptr - 4));
+			_Bytes += 35;
+		}
+		delete(_Ptr, _Bytes);
+	}
+
+	internal static void ys(std.aj* a)
+	{
+		int num = *(int*)a;
+		if (num != 0)
+		{
+			Deallocate((void*)num, (uint)(*(int*)((byte*)a + 8) - num));
+			*(int*)a = 0;
+			*(int*)((byte*)a + 4) = 0;
+			*(int*)((byte*)a + 8) = 0;
+		}
+	}
+
+	internal static void yu(std.ak* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void afx(std.ff* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void ajc(std.fz* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void ajj(std.gb* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void ajk(std.gc* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void ajl(std.gd* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void ajn(std.be* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void ajp(std.en* a)
+	{
+		ys((std.aj*)a);
+	}
+
+	internal static void aeq(std.eu* a)
+	{
+		DestroyRange(a, (std.ev*)(*(int*)a), (std.ev*)(*(int*)((byte*)a + 4)));
+		ys((std.aj*)a);
+	}
+
+	internal static void ajt(std.gj* a)
+	{
+		DestroyRange(a, (std.fp*)(*(int*)a), (std.fp*)(*(int*)((byte*)a + 4)));
+		ys((std.aj*)a);
+	}
+
+	internal static void aph(std.hr* a)
+	{
+		DestroyRange(a, (std.hn*)(*(int*)a), (std.hn*)(*(int*)((byte*)a + 4)));
+		ys((std.aj*)a);
+	}
+
+	internal static void aew(std.al* a)
+	{
+		DestroyStringRange((std.hx*)a);
+		ys((std.aj*)a);
+	}
+
+	internal static void zn()
+	{
+		throw new InvalidOperationException("vector too long");
+	}
+
+	internal static void zq()
+	{
+		zn();
+	}
+
+	internal static void aex()
+	{
+		zn();
+	}
+
+	internal static void aju()
+	{
+		zn();
+	}
+
+	internal static void ajw()
+	{
+		zn();
+	}
+
+	internal static void ajy()
+	{
+		zn();
+	}
+
+	internal static void aqx()
+	{
+		zn();
+	}
+
+	internal static void aaw(std.aj* a, byte* _First, byte* _Last, std.forward_iterator_tag __unnamed003)
+	{
+		if (AllocateVector(a, (uint)(_Last - _First)))
+		{
+			*(int*)((byte*)a + 4) = (int)CopyElements(_First, _Last, (byte*)(*(int*)a), (std.bh*)a);
+		}
+	}
+
+	internal static void afk(std.eu* a, std.ev* _First, std.ev* _Last, std.forward_iterator_tag __unnamed003)
+	{
+		for (std.ev* ptr = _First; ptr != _Last; ptr = (std.ev*)((byte*)ptr + 8))
+		{
+			int num = *(int*)((byte*)ptr + 4);
+			if (num != 0)
+			{
+				Interlocked.Increment(ref *(int*)(num + 4));
+			}
+		}
+		DestroyRange(a, (std.ev*)(*(int*)a), (std.ev*)(*(int*)((byte*)a + 4)));
+		uint num2 = (uint)((byte*)_Last - (byte*)_First) >> 3;
+		if (num2 > (uint)(*(int*)((byte*)a + 8) - *(int*)a) >> 3)
+		{
+			ys((std.aj*)a);
+			AllocateVector(a, num2);
+		}
+		*(int*)((byte*)a + 4) = (int)CopyElements((byte*)_First, (byte*)_Last, (byte*)(*(int*)a), (std.bh*)a);
+	}
+
+	internal static void aev(std.eu* a, std.ev* b)
+	{
+		EmplaceMoved((std.fc*)a, b);
+	}
+
+	internal static void afe(std.eu* a, uint _Whereptr, std.ev* b)
+	{
+		uint num = (uint)((int)_Whereptr - *(int*)a) >> 3;
+		if (num == MaxSize(a))
+		{
+			aex();
+		}
+		uint num2 = CalculateGrowth(a, num + 1);
+		std.ev* ptr = AllocateElements((std.ez*)a, num2);
+		MoveElements((byte*)(*(int*)a), (byte*)_Whereptr, (byte*)ptr, (std.bh*)a);
+		ys((std.aj*)a);
+		*(int*)a = (int)ptr;
+		*(int*)((byte*)a + 4) = (int)((byte*)ptr + num * 8);
+		*(int*)((byte*)a + 8) = (int)((byte*)ptr + num2 * 8);
+		aev(a, b);
+	}
+
+	internal static void ajh(std.gj* a, std.fp* b)
+	{
+		EmplaceMoved((std.gu*)a, b);
+	}
+
+	internal static void aki(std.gj* a, uint _Whereptr, std.fp* b)
+	{
+		afe((std.eu*)a, _Whereptr, (std.ev*)b);
+	}
+
+	internal static void apf(std.hr* a, std.hn* b)
+	{
+		EmplaceMoved((std.hv*)a, b);
+	}
+
+	internal static void apl(std.hr* a, uint _Whereptr, std.hn* b)
+	{
+		afe((std.eu*)a, _Whereptr, (std.ev*)b);
+	}
+
+	internal static void yf(std.bg* a)
+	{
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool arq()
+	{
+		return true;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool arr()
+	{
+		return true;
+	}
+
+	[SecurityCritical]
+	internal static void aru()
+	{
+		if (arq() && !uy)
+		{
+			_initatexit_m();
+			uy = true;
+		}
+		if (arr() && !vf)
+		{
+			if (__scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
+			{
+				__scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
+				vc = true;
+			}
+			vf = true;
+		}
+	}
+
+	[SecurityCritical]
+	internal static void asi(d.LanguageSupport* a)
+	{
+		firstStageProgress = d.Progress.started;
+		uw = true;
+		firstStageProgress = d.Progress.finished;
+		secondStageProgress = d.Progress.started;
+		if (NeedsInitialization())
+		{
+			InitializeDefaultDomain(a);
+		}
+		secondStageProgress = d.Progress.finished;
+		thirdStageProgress = d.Progress.started;
+		_initatexit_app_domain();
+		thirdStageProgress = d.Progress.finished;
+		fourthStageProgress = d.Progress.started;
+		InitializeUnloadRegistration(a);
+		fourthStageProgress = d.Progress.finished;
+		initialized = 1;
+	}
+
+	[SecurityCritical]
+	internal static void asl()
+	{
+		ExitCallback(null);
+	}
+
+	[SecurityCritical]
+	internal static void RunExitList(void* _Begin, void* _End)
+	{
+		int* ptr = (int*)DecodePointer(_Begin);
+		int* ptr2 = (int*)DecodePointer(_End);
+		if (ptr != null)
+		{
+			while (--ptr2 >= ptr)
+			{
+				if (*ptr2 != 0)
+				{
+					delegate*<void> func = (delegate*<void>)DecodePointer((void*)(*ptr2));
+					func();
+				}
+			}
+			Marshal.FreeHGlobal(new IntPtr(ptr));
+		}
+	}
+
+	[SecurityCritical]
+	internal static void _exit_callback()
+	{
+		if (vq != 0)
+		{
+			RunExitList(vp, vt);
+			vp = null;
+			vt = null;
+			vq = 0u;
+			ReleaseDomain();
+		}
+	}
+
+	[SecurityCritical]
+	internal static void _app_exit_callback()
+	{
+		if (__exit_list_size_app_domain != 0)
+		{
+			RunExitList(__onexitbegin_app_domain, __onexitend_app_domain);
+			__onexitbegin_app_domain = null;
+			__onexitend_app_domain = null;
+			__exit_list_size_app_domain = 0u;
+			ReleaseDomain();
+		}
+	}
+
+	[SecurityCritical]
+	internal static void asx(object value)
+	{
+		domainHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	}
+
+	[SecurityCritical]
+	internal static object asy()
+	{
+		ValueType valueType = GetDomainHandle();
+		if (valueType != null)
+		{
+			return ((GCHandle)valueType).Target;
+		}
+		return null;
+	}
+
+	[SecurityCritical]
+	internal static void asz()
+	{
+		ValueType valueType = GetDomainHandle();
+		if (valueType != null)
+		{
+			((GCHandle)valueType).Free();
+			domainHandle = null;
+		}
+	}
+}
