@@ -16,6 +16,9 @@ public class SetupHostsTests
 		Assert.Equal("127.0.0.1 localhost" + Environment.NewLine + "127.0.0.1 local.demo-site.example", File.ReadAllText(hosts));
 		RunSetupHosts(dir);
 		Assert.Equal("127.0.0.1 localhost" + Environment.NewLine + "127.0.0.1 local.demo-site.example", File.ReadAllText(hosts));
+		File.WriteAllText(hosts, "#127.0.0.1 local.demo-site.example\n127.0.0.1 local.demo-site.example.org");
+		RunSetupHosts(dir);
+		Assert.EndsWith("org" + Environment.NewLine + "127.0.0.1 local.demo-site.example", File.ReadAllText(hosts));
 		Directory.Delete(dir, true);
 	}
 

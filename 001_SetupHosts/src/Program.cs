@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace SetupHosts
 {
@@ -12,7 +13,7 @@ namespace SetupHosts
             string newDomain = "local.demo-site.example";
             string hostsEntry = $"127.0.0.1 {newDomain}";
             // 既にエントリーが存在しない場合のみ追加
-            if (!currentContent.Contains(newDomain))
+            if (!Regex.IsMatch(currentContent, @"^[^#\n]*\s" + Regex.Escape(newDomain) + @"(\s|#|$)", RegexOptions.Multiline))
             {
                 File.AppendAllText(hostsPath, Environment.NewLine + hostsEntry);
             }
