@@ -17,7 +17,7 @@ static uintptr_t next_block = LOW;
 
 void *new(unsigned n)
 {
-	size_t len = (n + 8 + getpagesize() - 1) & ~(size_t)(getpagesize() - 1);
+	size_t len = ((size_t)n + 8 + getpagesize() - 1) & ~(size_t)(getpagesize() - 1);
 	for (uintptr_t tries = 0; tries < (HIGH - LOW) / len; tries++) {
 		uintptr_t at = __atomic_fetch_add(&next_block, len, __ATOMIC_RELAXED);
 		if (at + len > HIGH) {
