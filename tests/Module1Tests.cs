@@ -280,21 +280,21 @@ public unsafe class Module1Tests
 	{
 		Assert.Equal(1, Module1.initialized);
 		Assert.Equal(d.Progress.finished, Module1.fourthStageProgress);
-		Assert.True(Module1.vp != null && Module1.__onexitbegin_app_domain != null);
-		Assert.True(Module1.uy && Module1.vf && Module1.HasDomainHandle());
+		Assert.True(Module1.__onexitbegin_m != null && Module1.__onexitbegin_app_domain != null);
+		Assert.True(Module1.perProcessInitialized && Module1.nativeInitialized && Module1.HasDomainHandle());
 		Assert.True(Module1.__scrt_is_safe_for_managed_code());
 		Module1.OnDomainUnload(null, EventArgs.Empty);
-		Assert.True(Module1.vp == null && Module1.__onexitbegin_app_domain == null);
-		Assert.False(Module1.uy || Module1.vf || Module1.HasDomainHandle());
+		Assert.True(Module1.__onexitbegin_m == null && Module1.__onexitbegin_app_domain == null);
+		Assert.False(Module1.perProcessInitialized || Module1.nativeInitialized || Module1.HasDomainHandle());
 		Assert.Equal(0, Module1.domainReferenceCount);
 		Module1._exit_callback();
 		Module1._app_exit_callback();
 		Assert.Equal(0, Module1.domainReferenceCount);
 		var o = new object();
 		Module1.SetDomainHandle(o);
-		Assert.Same(o, Module1.asy());
-		Module1.asz();
-		Assert.Null(Module1.asy());
+		Assert.Same(o, Module1.GetDomainObject());
+		Module1.FreeDomainHandle();
+		Assert.Null(Module1.GetDomainObject());
 		Guid guid = Guid.NewGuid();
 		fixed (byte* p = guid.ToByteArray())
 		{

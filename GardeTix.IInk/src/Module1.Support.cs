@@ -9,21 +9,21 @@ using GardeTix.Certificate;
 internal unsafe partial class Module1
 {
 	[FixedAddressValueType]
-	internal static bool uy;
+	internal static bool perProcessInitialized;
 	[FixedAddressValueType]
-	internal static bool vf;
+	internal static bool nativeInitialized;
 	[FixedAddressValueType]
-	internal static bool vc;
+	internal static bool nativeInitializedByModule;
 	[FixedAddressValueType]
-	internal static bool uw;
+	internal static bool initializationFlag;
 	[FixedAddressValueType]
-	internal static int uz;
+	internal static int userCount;
 	[FixedAddressValueType]
-	internal static void* vp;
+	internal static void* __onexitbegin_m;
 	[FixedAddressValueType]
-	internal static void* vt;
+	internal static void* __onexitend_m;
 	[FixedAddressValueType]
-	internal static uint vq;
+	internal static uint __exit_list_size_m;
 	[FixedAddressValueType]
 	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 	[FixedAddressValueType]
@@ -306,41 +306,41 @@ internal unsafe partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool arq()
+	internal static bool HasPerProcessInitialization()
 	{
 		return true;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool arr()
+	internal static bool HasNativeInitialization()
 	{
 		return true;
 	}
 
 	[SecurityCritical]
-	internal static void aru()
+	internal static void InitializeDefaultDomain()
 	{
-		if (arq() && !uy)
+		if (HasPerProcessInitialization() && !perProcessInitialized)
 		{
 			_initatexit_m();
-			uy = true;
+			perProcessInitialized = true;
 		}
-		if (arr() && !vf)
+		if (HasNativeInitialization() && !nativeInitialized)
 		{
 			if (__scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
 			{
 				__scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
-				vc = true;
+				nativeInitializedByModule = true;
 			}
-			vf = true;
+			nativeInitialized = true;
 		}
 	}
 
 	[SecurityCritical]
-	internal static void asi(d.LanguageSupport* a)
+	internal static void InitializeStages(d.LanguageSupport* a)
 	{
 		firstStageProgress = d.Progress.started;
-		uw = true;
+		initializationFlag = true;
 		firstStageProgress = d.Progress.finished;
 		secondStageProgress = d.Progress.started;
 		if (NeedsInitialization())
@@ -358,7 +358,7 @@ internal unsafe partial class Module1
 	}
 
 	[SecurityCritical]
-	internal static void asl()
+	internal static void UninitializeDefaultDomain()
 	{
 		ExitCallback(null);
 	}
@@ -385,12 +385,12 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal static void _exit_callback()
 	{
-		if (vq != 0)
+		if (__exit_list_size_m != 0)
 		{
-			RunExitList(vp, vt);
-			vp = null;
-			vt = null;
-			vq = 0u;
+			RunExitList(__onexitbegin_m, __onexitend_m);
+			__onexitbegin_m = null;
+			__onexitend_m = null;
+			__exit_list_size_m = 0u;
 			ReleaseDomain();
 		}
 	}
@@ -409,13 +409,13 @@ internal unsafe partial class Module1
 	}
 
 	[SecurityCritical]
-	internal static void asx(object value)
+	internal static void AllocateDomainHandle(object value)
 	{
 		domainHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
 	[SecurityCritical]
-	internal static object asy()
+	internal static object GetDomainObject()
 	{
 		ValueType valueType = GetDomainHandle();
 		if (valueType != null)
@@ -426,7 +426,7 @@ internal unsafe partial class Module1
 	}
 
 	[SecurityCritical]
-	internal static void asz()
+	internal static void FreeDomainHandle()
 	{
 		ValueType valueType = GetDomainHandle();
 		if (valueType != null)

@@ -2257,13 +2257,13 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsInitialization()
 	{
-		return (arq() && !uy) || (arr() && !vf && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
+		return (HasPerProcessInitialization() && !perProcessInitialized) || (HasNativeInitialization() && !nativeInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool GetInitializationFlag()
 	{
-		return uw;
+		return initializationFlag;
 	}
 
 	internal static void ResetInitialized()
@@ -2305,7 +2305,7 @@ internal unsafe partial class Module1
 	internal static void InitializeDefaultDomain(d.LanguageSupport* a)
 	{
 		SetHandleString((hy*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		aru();
+		InitializeDefaultDomain();
 	}
 
 	[DebuggerStepThrough]
@@ -2326,14 +2326,14 @@ internal unsafe partial class Module1
 	internal static int ExitCallback(void* cookie)
 	{
 		_exit_callback();
-		uy = false;
-		if (vc)
+		perProcessInitialized = false;
+		if (nativeInitializedByModule)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-			vc = false;
+			nativeInitializedByModule = false;
 		}
-		vf = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
@@ -2344,11 +2344,11 @@ internal unsafe partial class Module1
 	{
 		if (initialized != 0 && Interlocked.Exchange(ref unloadStarted, 1) == 0)
 		{
-			bool flag = Interlocked.Decrement(ref uz) == 0;
+			bool flag = Interlocked.Decrement(ref userCount) == 0;
 			RunAppExitCallbacks();
 			if (flag)
 			{
-				asl();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
@@ -2360,11 +2360,11 @@ internal unsafe partial class Module1
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref uz) == 0;
+			bool flag = Interlocked.Decrement(ref userCount) == 0;
 			RunAppExitCallbacks();
 			if (flag)
 			{
-				asl();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (Exception nestedException)
@@ -2406,10 +2406,10 @@ internal unsafe partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref uz);
+				Interlocked.Increment(ref userCount);
 				flag = true;
 			}
-			asi(a);
+			InitializeStages(a);
 		}
 		catch (Exception innerException)
 		{
@@ -2483,7 +2483,7 @@ internal unsafe partial class Module1
 	internal static void SetDomainHandle(object value)
 	{
 		domainHandle = null;
-		asx(value);
+		AllocateDomainHandle(value);
 	}
 
 	[DebuggerStepThrough]
@@ -2491,7 +2491,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasDomainHandle()
 	{
-		return asy() != null;
+		return GetDomainObject() != null;
 	}
 
 	[DebuggerStepThrough]
@@ -2513,7 +2513,7 @@ internal unsafe partial class Module1
 		domainReferenceCount--;
 		if (domainReferenceCount == 0)
 		{
-			asz();
+			FreeDomainHandle();
 		}
 	}
 
@@ -2541,9 +2541,9 @@ internal unsafe partial class Module1
 		if (AcquireDomain())
 		{
 			IntPtr p = Marshal.AllocHGlobal(128);
-			vp = (delegate*<void>*)EncodePointer(p.ToPointer());
-			vt = vp;
-			vq = 32u;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(p.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32u;
 			result = 1;
 		}
 		return result;
