@@ -119,7 +119,7 @@ public unsafe class Module1Tests
 		{
 			*(int*)&source = (int)Module1.AllocateElements((std.cd*)&source, 24u);
 			*(int*)((byte*)&source + 20) = 23;
-			Module1.zu(&source, p, (uint)text.Length);
+			Module1.AssignWideString(&source, p, (uint)text.Length);
 		}
 		Module1.InitializeString((std.bd*)&target);
 		Module1.AssignWideString(&target, &source);

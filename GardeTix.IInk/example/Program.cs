@@ -23,7 +23,7 @@ internal static unsafe class Program
 		Module1.InitializeString((std.bd*)&text);
 		fixed (char* p = args[2])
 		{
-			Module1.zu(&text, p, (uint)args[2].Length);
+			Module1.AssignWideString(&text, p, (uint)args[2].Length);
 		}
 		gardetix.iink.String s;
 		Module1.CreateString(&s, (std.bd*)&text);

@@ -54,7 +54,7 @@ internal unsafe partial class Module1
 		return a;
 	}
 
-	internal static void xv(std.bj* a)
+	internal static void ReleaseStringImpl(std.bj* a)
 	{
 		int num = *(int*)a;
 		if (num != 0 && Interlocked.Decrement(ref *(int*)num) == 0)
@@ -63,7 +63,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static std.ai* zu(std.ai* a, char* _Ptr, uint _Count)
+	internal static std.ai* AssignWideString(std.ai* a, char* _Ptr, uint _Count)
 	{
 		uint num = (uint)(*(int*)((byte*)a + 20));
 		if (_Count > num)
@@ -88,7 +88,7 @@ internal unsafe partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ahv(h.PredicateWrapper* a, gardetix.iink.String* b)
+	internal static bool InvokePredicate(h.PredicateWrapper* a, gardetix.iink.String* b)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)a);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
 		return ((Predicate<string>)gCHandle.Target)(obj);
 	}
 
-	internal static void* amc(h.PredicateWrapper* a)
+	internal static void* GetStoredFunction(h.PredicateWrapper* a)
 	{
 		return a;
 	}

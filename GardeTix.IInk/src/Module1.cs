@@ -552,7 +552,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyString(gardetix.iink.String* a)
 	{
-		xv((std.bj*)a);
+		ReleaseStringImpl((std.bj*)a);
 	}
 
 	internal static string GetApplicationName()
@@ -846,7 +846,7 @@ internal unsafe partial class Module1
 		{
 			p = (char*)(*(int*)_Right);
 		}
-		return zu(a, p, (uint)(*(int*)((byte*)_Right + 16)));
+		return AssignWideString(a, p, (uint)(*(int*)((byte*)_Right + 16)));
 	}
 
 	internal static int TranslateOpenMode(int _Mode)
@@ -1798,7 +1798,7 @@ internal unsafe partial class Module1
 
 	internal static std.gm* GetStoredFunction(std.gq* a, void* _Where)
 	{
-		return (std.gm*)amc((h.PredicateWrapper*)((byte*)a + 4));
+		return (std.gm*)GetStoredFunction((h.PredicateWrapper*)((byte*)a + 4));
 	}
 
 	internal static void DestroyTrivial(std.gp* a)
@@ -1820,7 +1820,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool InvokePredicate(std.gq* a, gardetix.iink.String* b)
 	{
-		return ahv((h.PredicateWrapper*)((byte*)a + 4), b);
+		return InvokePredicate((h.PredicateWrapper*)((byte*)a + 4), b);
 	}
 
 	internal static void DestroyGuardedRange(std.gu* a)
@@ -2206,7 +2206,7 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				xv((std.bj*)b);
+				ReleaseStringImpl((std.bj*)b);
 				b = (gardetix.iink.String*)((byte*)b + 4);
 			}
 			while (b != end);
