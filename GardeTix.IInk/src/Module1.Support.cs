@@ -102,7 +102,7 @@ internal unsafe partial class Module1
 		return a;
 	}
 
-	internal static void abh(uint a)
+	internal static void ReleaseReference(uint a)
 	{
 		if (Interlocked.Decrement(ref *(int*)(a + 4)) == 0 && Interlocked.Decrement(ref *(int*)(a + 8)) == 0)
 		{
@@ -120,7 +120,7 @@ internal unsafe partial class Module1
 		delete(_Ptr, _Bytes);
 	}
 
-	internal static void ys(std.aj* a)
+	internal static void FreeVector(std.aj* a)
 	{
 		int num = *(int*)a;
 		if (num != 0)
@@ -132,106 +132,76 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void yu(std.ak* a)
+	internal static void FreeVector(std.ak* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void afx(std.ff* a)
+	internal static void FreeVector(std.ff* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void ajc(std.fz* a)
+	internal static void FreeVector(std.fz* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void ajj(std.gb* a)
+	internal static void FreeVector(std.gb* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void ajk(std.gc* a)
+	internal static void FreeVector(std.gc* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void ajl(std.gd* a)
+	internal static void FreeVector(std.gd* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void ajn(std.be* a)
+	internal static void FreeVector(std.be* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void ajp(std.en* a)
+	internal static void FreeVector(std.en* a)
 	{
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void aeq(std.eu* a)
+	internal static void FreeVector(std.eu* a)
 	{
 		DestroyRange(a, (std.ev*)(*(int*)a), (std.ev*)(*(int*)((byte*)a + 4)));
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void ajt(std.gj* a)
+	internal static void FreeVector(std.gj* a)
 	{
 		DestroyRange(a, (std.fp*)(*(int*)a), (std.fp*)(*(int*)((byte*)a + 4)));
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void aph(std.hr* a)
+	internal static void FreeVector(std.hr* a)
 	{
 		DestroyRange(a, (std.hn*)(*(int*)a), (std.hn*)(*(int*)((byte*)a + 4)));
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void aew(std.al* a)
+	internal static void FreeVector(std.al* a)
 	{
 		DestroyStringRange((std.hx*)a);
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 	}
 
-	internal static void zn()
+	internal static void ThrowVectorTooLong()
 	{
 		throw new InvalidOperationException("vector too long");
 	}
 
-	internal static void zq()
-	{
-		zn();
-	}
-
-	internal static void aex()
-	{
-		zn();
-	}
-
-	internal static void aju()
-	{
-		zn();
-	}
-
-	internal static void ajw()
-	{
-		zn();
-	}
-
-	internal static void ajy()
-	{
-		zn();
-	}
-
-	internal static void aqx()
-	{
-		zn();
-	}
-
-	internal static void aaw(std.aj* a, byte* _First, byte* _Last, std.forward_iterator_tag __unnamed003)
+	internal static void ConstructRange(std.aj* a, byte* _First, byte* _Last, std.forward_iterator_tag __unnamed003)
 	{
 		if (AllocateVector(a, (uint)(_Last - _First)))
 		{
@@ -239,7 +209,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void afk(std.eu* a, std.ev* _First, std.ev* _Last, std.forward_iterator_tag __unnamed003)
+	internal static void AssignRange(std.eu* a, std.ev* _First, std.ev* _Last, std.forward_iterator_tag __unnamed003)
 	{
 		for (std.ev* ptr = _First; ptr != _Last; ptr = (std.ev*)((byte*)ptr + 8))
 		{
@@ -253,55 +223,55 @@ internal unsafe partial class Module1
 		uint num2 = (uint)((byte*)_Last - (byte*)_First) >> 3;
 		if (num2 > (uint)(*(int*)((byte*)a + 8) - *(int*)a) >> 3)
 		{
-			ys((std.aj*)a);
+			FreeVector((std.aj*)a);
 			AllocateVector(a, num2);
 		}
 		*(int*)((byte*)a + 4) = (int)CopyElements((byte*)_First, (byte*)_Last, (byte*)(*(int*)a), (std.bh*)a);
 	}
 
-	internal static void aev(std.eu* a, std.ev* b)
+	internal static void PushBackInPlace(std.eu* a, std.ev* b)
 	{
 		EmplaceMoved((std.fc*)a, b);
 	}
 
-	internal static void afe(std.eu* a, uint _Whereptr, std.ev* b)
+	internal static void PushBackWithGrowth(std.eu* a, uint _Whereptr, std.ev* b)
 	{
 		uint num = (uint)((int)_Whereptr - *(int*)a) >> 3;
 		if (num == MaxSize(a))
 		{
-			aex();
+			ThrowVectorTooLong();
 		}
 		uint num2 = CalculateGrowth(a, num + 1);
 		std.ev* ptr = AllocateElements((std.ez*)a, num2);
 		MoveElements((byte*)(*(int*)a), (byte*)_Whereptr, (byte*)ptr, (std.bh*)a);
-		ys((std.aj*)a);
+		FreeVector((std.aj*)a);
 		*(int*)a = (int)ptr;
 		*(int*)((byte*)a + 4) = (int)((byte*)ptr + num * 8);
 		*(int*)((byte*)a + 8) = (int)((byte*)ptr + num2 * 8);
-		aev(a, b);
+		PushBackInPlace(a, b);
 	}
 
-	internal static void ajh(std.gj* a, std.fp* b)
+	internal static void PushBackInPlace(std.gj* a, std.fp* b)
 	{
 		EmplaceMoved((std.gu*)a, b);
 	}
 
-	internal static void aki(std.gj* a, uint _Whereptr, std.fp* b)
+	internal static void PushBackWithGrowth(std.gj* a, uint _Whereptr, std.fp* b)
 	{
-		afe((std.eu*)a, _Whereptr, (std.ev*)b);
+		PushBackWithGrowth((std.eu*)a, _Whereptr, (std.ev*)b);
 	}
 
-	internal static void apf(std.hr* a, std.hn* b)
+	internal static void PushBackInPlace(std.hr* a, std.hn* b)
 	{
 		EmplaceMoved((std.hv*)a, b);
 	}
 
-	internal static void apl(std.hr* a, uint _Whereptr, std.hn* b)
+	internal static void PushBackWithGrowth(std.hr* a, uint _Whereptr, std.hn* b)
 	{
-		afe((std.eu*)a, _Whereptr, (std.ev*)b);
+		PushBackWithGrowth((std.eu*)a, _Whereptr, (std.ev*)b);
 	}
 
-	internal static void yf(std.bg* a)
+	internal static void DestroyStream(std.bg* a)
 	{
 	}
 

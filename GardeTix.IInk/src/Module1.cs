@@ -563,7 +563,7 @@ internal unsafe partial class Module1
 	internal static void DestroyStreamBase(std.bg* a)
 	{
 		std.bg* str = (std.bg*)((byte*)a + 104);
-		yf(str);
+		DestroyStream(str);
 		DestroyIos((std.bs*)str);
 	}
 
@@ -662,7 +662,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.aj* a)
 	{
-		ys(a);
+		FreeVector(a);
 	}
 
 	internal static std.aj* MoveVector(std.aj* a, std.aj* _Right)
@@ -678,7 +678,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.ak* a)
 	{
-		yu(a);
+		FreeVector(a);
 	}
 
 	internal static void ReleaseMarshalBuffer(msclr.interop.details.bk* a)
@@ -748,7 +748,7 @@ internal unsafe partial class Module1
 		}
 		if (_Newcapacity > 2147483647u)
 		{
-			zn();
+			ThrowVectorTooLong();
 		}
 		void* p;
 		if (_Newcapacity >= 4096)
@@ -777,7 +777,7 @@ internal unsafe partial class Module1
 		}
 		if (_Newcapacity > 1073741823u)
 		{
-			zq();
+			ThrowVectorTooLong();
 		}
 		float* p = AllocateElements((std.cb*)a, _Newcapacity);
 		*(int*)a = (int)p;
@@ -895,7 +895,7 @@ internal unsafe partial class Module1
 		*(int*)((byte*)a + 4) = 0;
 		*(int*)((byte*)a + 8) = 0;
 		std.forward_iterator_tag right = default(std.forward_iterator_tag);
-		aaw(a, _First, _Last, right);
+		ConstructRange(a, _First, _Last, right);
 		return a;
 	}
 
@@ -1041,7 +1041,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1071,7 +1071,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1080,7 +1080,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1089,7 +1089,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1099,7 +1099,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.eu* a)
 	{
-		aeq(a);
+		FreeVector(a);
 	}
 
 	internal static void ReleaseSharedPointer(std.ev* a)
@@ -1107,7 +1107,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1116,7 +1116,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1125,13 +1125,13 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
 	internal static void DestroyVector(std.al* a)
 	{
-		aew(a);
+		FreeVector(a);
 	}
 
 	internal static void ReleaseSharedPointer(std.ea* a)
@@ -1139,7 +1139,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1155,7 +1155,7 @@ internal unsafe partial class Module1
 		}
 		if (_Newcapacity > 536870911u)
 		{
-			aex();
+			ThrowVectorTooLong();
 		}
 		std.ev* p = AllocateElements((std.ez*)a, _Newcapacity);
 		*(int*)a = (int)p;
@@ -1169,7 +1169,7 @@ internal unsafe partial class Module1
 		if (a != _Right)
 		{
 			std.forward_iterator_tag right = default(std.forward_iterator_tag);
-			afk(a, (std.ev*)(*(int*)_Right), (std.ev*)(*(int*)((byte*)_Right + 4)), right);
+			AssignRange(a, (std.ev*)(*(int*)_Right), (std.ev*)(*(int*)((byte*)_Right + 4)), right);
 		}
 		return a;
 	}
@@ -1179,11 +1179,11 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (*(int*)((byte*)a + 8) != (int)num)
 		{
-			aev(a, b);
+			PushBackInPlace(a, b);
 		}
 		else
 		{
-			afe(a, num, b);
+			PushBackWithGrowth(a, num, b);
 		}
 	}
 
@@ -1225,7 +1225,7 @@ internal unsafe partial class Module1
 				uint num = (uint)(*(int*)ptr);
 				if (num != 0)
 				{
-					abh(num);
+					ReleaseReference(num);
 				}
 				ptr = (std.ev*)((byte*)ptr + 8);
 			}
@@ -1277,7 +1277,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.ff* a)
 	{
-		afx(a);
+		FreeVector(a);
 	}
 
 	internal static std.ff* MoveVector(std.ff* a, std.ff* _Right)
@@ -1296,7 +1296,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1310,7 +1310,7 @@ internal unsafe partial class Module1
 				uint num = (uint)(*(int*)ptr);
 				if (num != 0)
 				{
-					abh(num);
+					ReleaseReference(num);
 				}
 				ptr = (std.fe*)((byte*)ptr + 8);
 			}
@@ -1323,7 +1323,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1332,7 +1332,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1347,7 +1347,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)editor + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1356,7 +1356,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)editor + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1365,7 +1365,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)editor + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1374,7 +1374,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)editor + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1416,7 +1416,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.fs* a)
 	{
-		ajc((std.fz*)a);
+		FreeVector((std.fz*)a);
 	}
 
 	internal static void ReleaseSharedPointer(std.fv* a)
@@ -1424,13 +1424,13 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
 	internal static void DestroyVector(std.fz* a)
 	{
-		ajc(a);
+		FreeVector(a);
 	}
 
 	internal static void ReleaseSharedPointer(std.ga* a)
@@ -1438,7 +1438,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1447,7 +1447,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1456,7 +1456,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1465,13 +1465,13 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
 	internal static void DestroyVector(std.gb* a)
 	{
-		ajj(a);
+		FreeVector(a);
 	}
 
 	internal static std.gb* MoveVector(std.gb* a, std.gb* _Right)
@@ -1487,7 +1487,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.gc* a)
 	{
-		ajk(a);
+		FreeVector(a);
 	}
 
 	internal static std.gc* MoveVector(std.gc* a, std.gc* _Right)
@@ -1503,7 +1503,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.gd* a)
 	{
-		ajl(a);
+		FreeVector(a);
 	}
 
 	internal static void ReleaseSharedPointer(std.fr* a)
@@ -1511,7 +1511,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1520,13 +1520,13 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
 	internal static void DestroyVector(std.be* a)
 	{
-		ajn(a);
+		FreeVector(a);
 	}
 
 	internal static std.be* MoveVector(std.be* a, std.be* _Right)
@@ -1542,7 +1542,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyVector(std.en* a)
 	{
-		ajp(a);
+		FreeVector(a);
 	}
 
 	internal static void ReleaseSharedPointer(std.ec* a)
@@ -1550,7 +1550,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1564,17 +1564,17 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (*(int*)((byte*)a + 8) != (int)num)
 		{
-			ajh(a, b);
+			PushBackInPlace(a, b);
 		}
 		else
 		{
-			aki(a, num, b);
+			PushBackWithGrowth(a, num, b);
 		}
 	}
 
 	internal static void DestroyVector(std.gj* a)
 	{
-		ajt(a);
+		FreeVector(a);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1589,7 +1589,7 @@ internal unsafe partial class Module1
 		}
 		if (_Newcapacity > 107374182u)
 		{
-			aju();
+			ThrowVectorTooLong();
 		}
 		gardetix.iink.PointerEvent* p = AllocateElements((std.ge*)a, _Newcapacity);
 		*(int*)a = (int)p;
@@ -1610,7 +1610,7 @@ internal unsafe partial class Module1
 		}
 		if (_Newcapacity > 178956970u)
 		{
-			ajw();
+			ThrowVectorTooLong();
 		}
 		gardetix.iink.text.GlyphMetrics* p = AllocateElements((std.ce*)a, _Newcapacity);
 		*(int*)a = (int)p;
@@ -1631,7 +1631,7 @@ internal unsafe partial class Module1
 		}
 		if (_Newcapacity > 268435455u)
 		{
-			ajy();
+			ThrowVectorTooLong();
 		}
 		gardetix.iink.graphics.Rectangle* p = AllocateElements((std.eo*)a, _Newcapacity);
 		*(int*)a = (int)p;
@@ -1714,7 +1714,7 @@ internal unsafe partial class Module1
 				uint num = (uint)(*(int*)ptr);
 				if (num != 0)
 				{
-					abh(num);
+					ReleaseReference(num);
 				}
 				ptr = (std.fp*)((byte*)ptr + 8);
 			}
@@ -1872,7 +1872,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1881,7 +1881,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1890,7 +1890,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1899,7 +1899,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1908,7 +1908,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1917,7 +1917,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1926,7 +1926,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1959,7 +1959,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1968,7 +1968,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1977,7 +1977,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1986,7 +1986,7 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (num != 0)
 		{
-			abh(num);
+			ReleaseReference(num);
 		}
 	}
 
@@ -1995,17 +1995,17 @@ internal unsafe partial class Module1
 		uint num = (uint)(*(int*)((byte*)a + 4));
 		if (*(int*)((byte*)a + 8) != (int)num)
 		{
-			apf(a, b);
+			PushBackInPlace(a, b);
 		}
 		else
 		{
-			apl(a, num, b);
+			PushBackWithGrowth(a, num, b);
 		}
 	}
 
 	internal static void DestroyVector(std.hr* a)
 	{
-		aph(a);
+		FreeVector(a);
 	}
 
 	internal static void DestroyRange(std.hr* a, std.hn* _First, std.hn* _Last)
@@ -2023,7 +2023,7 @@ internal unsafe partial class Module1
 				uint num = (uint)(*(int*)ptr);
 				if (num != 0)
 				{
-					abh(num);
+					ReleaseReference(num);
 				}
 				ptr = (std.hn*)((byte*)ptr + 8);
 			}
@@ -2137,7 +2137,7 @@ internal unsafe partial class Module1
 		}
 		if (_Newcapacity > 1073741823u)
 		{
-			aqx();
+			ThrowVectorTooLong();
 		}
 		gardetix.iink.String* p = AllocateElements((std.fa*)a, _Newcapacity);
 		*(int*)a = (int)p;
