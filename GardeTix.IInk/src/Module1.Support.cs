@@ -201,7 +201,7 @@ internal unsafe partial class Module1
 		throw new InvalidOperationException("vector too long");
 	}
 
-	internal static void ConstructRange(std.aj* a, byte* _First, byte* _Last, std.forward_iterator_tag __unnamed003)
+	internal static void ConstructRange(std.aj* a, byte* _First, byte* _Last, std.forward_iterator_tag tag)
 	{
 		if (AllocateVector(a, (uint)(_Last - _First)))
 		{
@@ -209,7 +209,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void AssignRange(std.eu* a, std.ev* _First, std.ev* _Last, std.forward_iterator_tag __unnamed003)
+	internal static void AssignRange(std.eu* a, std.ev* _First, std.ev* _Last, std.forward_iterator_tag tag)
 	{
 		for (std.ev* ptr = _First; ptr != _Last; ptr = (std.ev*)((byte*)ptr + 8))
 		{

@@ -1049,7 +1049,7 @@ internal unsafe partial class Module1
 	{
 	}
 
-	internal static void* GetDeleter(std._Ref_count_base* a, type_info* A_0)
+	internal static void* GetDeleter(std._Ref_count_base* a, type_info* type)
 	{
 		return null;
 	}
@@ -2340,7 +2340,7 @@ internal unsafe partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[PrePrepareMethod]
 	[SecurityCritical]
-	internal static void OnDomainUnload(object A_0, EventArgs A_1)
+	internal static void OnDomainUnload(object sender, EventArgs e)
 	{
 		if (initialized != 0 && Interlocked.Exchange(ref unloadStarted, 1) == 0)
 		{
