@@ -562,9 +562,9 @@ internal unsafe partial class Module1
 
 	internal static void DestroyStreamBase(std.bg* a)
 	{
-		std.bg* str = (std.bg*)((byte*)a + 104);
-		DestroyStream(str);
-		DestroyIos((std.bs*)str);
+		std.bg* stream = (std.bg*)((byte*)a + 104);
+		DestroyStream(stream);
+		DestroyIos((std.bs*)stream);
 	}
 
 	internal static long ReadFirstStoredNumber(CertificateCallback* a)
@@ -708,16 +708,7 @@ internal unsafe partial class Module1
 				{
 					*StreamBufferGetPointer((std.br*)a) = (sbyte)_Meta;
 				}
-				int num;
-				if (_Meta == -1)
-				{
-					num = 0;
-				}
-				else
-				{
-					num = _Meta;
-				}
-				return num;
+				return (_Meta == -1) ? 0 : _Meta;
 			}
 		}
 		return -1;
@@ -851,17 +842,7 @@ internal unsafe partial class Module1
 
 	internal static int TranslateOpenMode(int _Mode)
 	{
-		int num = 0;
-		int num2;
-		if ((_Mode & 1) != 0)
-		{
-			num2 = num;
-		}
-		else
-		{
-			num2 = 4;
-		}
-		num = num2;
+		int num = ((_Mode & 1) != 0) ? 0 : 4;
 		if ((_Mode & 2) == 0)
 		{
 			num |= 2;
@@ -894,8 +875,7 @@ internal unsafe partial class Module1
 		*(int*)a = 0;
 		*(int*)((byte*)a + 4) = 0;
 		*(int*)((byte*)a + 8) = 0;
-		std.forward_iterator_tag right = default(std.forward_iterator_tag);
-		ConstructRange(a, _First, _Last, right);
+		ConstructRange(a, _First, _Last, default(std.forward_iterator_tag));
 		return a;
 	}
 
@@ -906,16 +886,7 @@ internal unsafe partial class Module1
 		if (num <= 2147483647 - num2)
 		{
 			uint num3 = num2 + num;
-			uint num4;
-			if (num3 >= _Newsize)
-			{
-				num4 = num3;
-			}
-			else
-			{
-				num4 = _Newsize;
-			}
-			return num4;
+			return (num3 >= _Newsize) ? num3 : _Newsize;
 		}
 		return _Newsize;
 	}
@@ -957,22 +928,16 @@ internal unsafe partial class Module1
 	{
 		uint num = (uint)((byte*)_Last - (byte*)_First);
 		memmove(_Dest, _First, num);
-		return (float*)((byte*)_Dest + (int)num);
+		return (float*)((byte*)_Dest + num);
 	}
 
 	internal static void* AllocateAligned(uint _Bytes)
 	{
 		uint bytes = _Bytes + 35;
-		uint num;
-		if (bytes > _Bytes)
+		if (bytes <= _Bytes)
 		{
-			num = bytes;
+			bytes = uint.MaxValue;
 		}
-		else
-		{
-			num = uint.MaxValue;
-		}
-		bytes = num;
 		uint p = (uint)@new(bytes);
 		if (p != 0)
 		{
@@ -986,16 +951,16 @@ internal unsafe partial class Module1
 
 	internal static byte* CopyElements(byte* _First, byte* _Last, byte* _Dest, std.bh* _Al)
 	{
-		uint num = (uint)((byte*)_Last - (byte*)_First);
+		uint num = (uint)(_Last - _First);
 		memmove(_Dest, _First, num);
-		return _Dest + (int)num;
+		return _Dest + num;
 	}
 
 	internal static byte* MoveElements(byte* _First, byte* _Last, byte* _Dest, std.bh* _Al)
 	{
-		uint num = (uint)((byte*)_Last - (byte*)_First);
+		uint num = (uint)(_Last - _First);
 		memmove(_Dest, _First, num);
-		return _Dest + (int)num;
+		return _Dest + num;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1029,11 +994,10 @@ internal unsafe partial class Module1
 
 	internal static void ApplyTransform(gardetix.iink.graphics.Transform* a, gardetix.iink.graphics.Point* p)
 	{
-		float value = *(float*)((byte*)p + 4);
-		float num = *(float*)p;
-		float value2 = (float)(((*(double*)((byte*)a + 24) * num) + (*(double*)((byte*)a + 32) * value)) + *(double*)((byte*)a + 40));
-		*(float*)p = (float)(((num * (*(double*)a)) + (*(double*)((byte*)a + 8) * value)) + *(double*)((byte*)a + 16));
-		*(float*)((byte*)p + 4) = value2;
+		float y = *(float*)((byte*)p + 4);
+		float x = *(float*)p;
+		*(float*)p = (float)(((x * (*(double*)a)) + (*(double*)((byte*)a + 8) * y)) + *(double*)((byte*)a + 16));
+		*(float*)((byte*)p + 4) = (float)(((*(double*)((byte*)a + 24) * x) + (*(double*)((byte*)a + 32) * y)) + *(double*)((byte*)a + 40));
 	}
 
 	internal static void ReleaseSharedPointer(std.eg* a)
@@ -1168,8 +1132,7 @@ internal unsafe partial class Module1
 	{
 		if (a != _Right)
 		{
-			std.forward_iterator_tag right = default(std.forward_iterator_tag);
-			AssignRange(a, (std.ev*)(*(int*)_Right), (std.ev*)(*(int*)((byte*)_Right + 4)), right);
+			AssignRange(a, (std.ev*)(*(int*)_Right), (std.ev*)(*(int*)((byte*)_Right + 4)), default(std.forward_iterator_tag));
 		}
 		return a;
 	}
@@ -1240,16 +1203,7 @@ internal unsafe partial class Module1
 		if (num <= 536870911 - num2)
 		{
 			uint num3 = num2 + num;
-			uint num4;
-			if (num3 >= _Newsize)
-			{
-				num4 = num3;
-			}
-			else
-			{
-				num4 = _Newsize;
-			}
-			return num4;
+			return (num3 >= _Newsize) ? num3 : _Newsize;
 		}
 		return _Newsize;
 	}
@@ -1729,16 +1683,7 @@ internal unsafe partial class Module1
 		if (num <= 536870911 - num2)
 		{
 			uint num3 = num2 + num;
-			uint num4;
-			if (num3 >= _Newsize)
-			{
-				num4 = num3;
-			}
-			else
-			{
-				num4 = _Newsize;
-			}
-			return num4;
+			return (num3 >= _Newsize) ? num3 : _Newsize;
 		}
 		return _Newsize;
 	}
@@ -2038,16 +1983,7 @@ internal unsafe partial class Module1
 		if (num <= 536870911 - num2)
 		{
 			uint num3 = num2 + num;
-			uint num4;
-			if (num3 >= _Newsize)
-			{
-				num4 = num3;
-			}
-			else
-			{
-				num4 = _Newsize;
-			}
-			return num4;
+			return (num3 >= _Newsize) ? num3 : _Newsize;
 		}
 		return _Newsize;
 	}
@@ -2236,8 +2172,7 @@ internal unsafe partial class Module1
 	[SecuritySafeCritical]
 	internal static Guid ToGuid(_GUID* guid)
 	{
-		Guid guid2 = new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
-		return guid2;
+		return new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *((byte*)guid + 8), *((byte*)guid + 9), *((byte*)guid + 10), *((byte*)guid + 11), *((byte*)guid + 12), *((byte*)guid + 13), *((byte*)guid + 14), *((byte*)guid + 15));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -2432,18 +2367,16 @@ internal unsafe partial class Module1
 	[SecuritySafeCritical]
 	internal static string GetHandleString(hy* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (string)gCHandle.Target;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)a);
+		return (string)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static hy* SetHandleString(hy* a, string t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = t;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)a);
+		handle.Target = t;
 		return a;
 	}
 
@@ -2451,9 +2384,8 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal static void FreeHandle(hy* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)a);
+		handle.Free();
 		*(int*)a = 0;
 	}
 
@@ -2461,8 +2393,7 @@ internal unsafe partial class Module1
 	[SecuritySafeCritical]
 	internal static hy* AllocateHandle(hy* a)
 	{
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)a = (int)intPtr.ToPointer();
+		*(int*)a = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
 		return a;
 	}
 
@@ -2472,8 +2403,7 @@ internal unsafe partial class Module1
 	{
 		if (domainHandle != null)
 		{
-			IntPtr intPtr = new IntPtr(domainHandle);
-			return GCHandle.FromIntPtr(intPtr);
+			return GCHandle.FromIntPtr(new IntPtr(domainHandle));
 		}
 		return null;
 	}
@@ -2541,7 +2471,7 @@ internal unsafe partial class Module1
 		if (AcquireDomain())
 		{
 			IntPtr p = Marshal.AllocHGlobal(128);
-			__onexitbegin_m = (delegate*<void>*)EncodePointer(p.ToPointer());
+			__onexitbegin_m = EncodePointer(p.ToPointer());
 			__onexitend_m = __onexitbegin_m;
 			__exit_list_size_m = 32u;
 			result = 1;
@@ -2556,7 +2486,7 @@ internal unsafe partial class Module1
 		if (AcquireDomain())
 		{
 			IntPtr p = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(p.ToPointer());
+			__onexitbegin_app_domain = EncodePointer(p.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}
@@ -2573,9 +2503,6 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
 	{
-		ModuleHandle moduleHandle = GetThisModuleHandle();
-		RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
-		IntPtr intPtr = runtimeMethodHandle.GetFunctionPointer();
-		return (delegate*<void*>)intPtr.ToPointer();
+		return (delegate*<void*>)GetThisModuleHandle().ResolveMethodHandle((int)methodToken).GetFunctionPointer().ToPointer();
 	}
 }
