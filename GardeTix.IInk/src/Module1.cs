@@ -737,7 +737,7 @@ internal unsafe partial class Module1
 		{
 			return false;
 		}
-		if (_Newcapacity > 2147483647u)
+		if (_Newcapacity > int.MaxValue)
 		{
 			ThrowVectorTooLong();
 		}
@@ -805,7 +805,7 @@ internal unsafe partial class Module1
 
 	internal static uint MaxSize(std.bc* a)
 	{
-		return 2147483647u;
+		return int.MaxValue;
 	}
 
 	internal static void OrphanRange(std.aj* a, byte* _First, byte* _Last)
@@ -883,7 +883,7 @@ internal unsafe partial class Module1
 	{
 		uint num = (uint)(*(int*)((byte*)a + 8) - *(int*)a);
 		uint num2 = num / 2;
-		if (num <= 2147483647 - num2)
+		if (num <= int.MaxValue - num2)
 		{
 			uint num3 = num2 + num;
 			return (num3 >= _Newsize) ? num3 : _Newsize;
@@ -909,7 +909,7 @@ internal unsafe partial class Module1
 	internal static char* AllocateElements(std.cd* a, uint _Count)
 	{
 		uint num = _Count << 1;
-		if (2147483647u < _Count)
+		if (int.MaxValue < _Count)
 		{
 			num = uint.MaxValue;
 		}
@@ -2119,7 +2119,7 @@ internal unsafe partial class Module1
 	internal static char* AllocateElements(std.cc* a, uint _Count)
 	{
 		uint num = _Count << 1;
-		if (2147483647u < _Count)
+		if (int.MaxValue < _Count)
 		{
 			num = uint.MaxValue;
 		}
