@@ -90,11 +90,10 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool InvokePredicate(h.PredicateWrapper* a, gardetix.iink.String* b)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gCHandle = (GCHandle)intPtr;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)a);
 		sbyte* p = (sbyte*)(*(int*)b);
-		string obj = new string(p + 8, 0, *(int*)(p + 4), Encoding.UTF8);
-		return ((Predicate<string>)gCHandle.Target)(obj);
+		string text = new string(p + 8, 0, *(int*)(p + 4), Encoding.UTF8);
+		return ((Predicate<string>)handle.Target)(text);
 	}
 
 	internal static void* GetStoredFunction(h.PredicateWrapper* a)
